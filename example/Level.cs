@@ -1,4 +1,4 @@
-// Plays the Unity engine's part: builds what a level's scene holds and sends the player's messages.
+// Plays the Unity engine's part: builds a level and sends the player's messages.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +19,6 @@ public static class Level
         return player;
     }
 
-    // Its parent's first child is a respawn point.
     public static Collider Trigger(string tag)
     {
         var holder = new GameObject().transform;

@@ -97,6 +97,10 @@ public class PlayerExtraTasks : MonoBehaviour
                 startDangerTimer = true;
                 respawnButton.SetActive(true);
             }
+            else
+            {
+                OnCollisionExit(other);
+            }
         } 
     }
 

@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine: only the members that the scripts and the host call.
+// A stand-in for the Unity engine.
 using System.Reflection;
 
 namespace UnityEngine;
@@ -63,7 +63,6 @@ public class MonoBehaviour : Component
         GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, args);
     }
 
-    // One frame.
     public void Step(float deltaTime)
     {
         Time.deltaTime = deltaTime;

@@ -53,5 +53,8 @@ public class PlayerExtraTasksTests
         player.Step(5);
         player.Step(0);
         Assert.True(handler.levelFailedPanel.activeSelf);
+        player.GetComponent<Rigidbody>().velocity.x = 1;
+        player.Send("OnCollisionStay", ground);
+        Assert.False(player.respawnButton.activeSelf);
     }
 }
